@@ -32,7 +32,7 @@ namespace Torrimex.Navsuite.Logging
             {
                 Directory.CreateDirectory(directory);
             }
-			_RollingFileTraceWriter = new RollingFileTraceWriter(directory, "", maxFileSize, maxFiles);			
+			_RollingFileTraceWriter = new RollingFileTraceWriter(directory, prefix ?? "", maxFileSize, maxFiles);			
 		}		
 
 		public override void Write(string message)

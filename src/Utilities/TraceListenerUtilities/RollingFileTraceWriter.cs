@@ -95,7 +95,7 @@ namespace Torrimex.Navsuite.Logging
 				string filename = filenames[i];
 				try
 				{
-					string toBeRemoved = Path.Combine(_Directory, filename);
+					string toBeRemoved = filename;
 					if (File.Exists(toBeRemoved))
 					{
 						File.Delete(toBeRemoved);
@@ -113,8 +113,8 @@ namespace Torrimex.Navsuite.Logging
 			string bFilename = Path.GetFileName(b);
 			String[] dateTimeMsA = aFilename.Split('_');
 			String[] dateTimeMsB = bFilename.Split('_');
-			DateTime dateA = DateTime.ParseExact(dateTimeMsA[1] + "_" + dateTimeMsA[2], "yyyy-MMM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture);
-			DateTime dateB = DateTime.ParseExact(dateTimeMsB[1] + "_" + dateTimeMsB[2], "yyyy-MMM-dd_HHmmss", System.Globalization.CultureInfo.CurrentCulture);
+			DateTime dateA = DateTime.ParseExact(dateTimeMsA[1] + "_" + dateTimeMsA[2] + "_" + dateTimeMsA[3], "yyyy-MMM-dd_HHmmss_fffffff'.txt'", System.Globalization.CultureInfo.CurrentCulture);
+			DateTime dateB = DateTime.ParseExact(dateTimeMsB[1] + "_" + dateTimeMsB[2] + "_" + dateTimeMsB[3], "yyyy-MMM-dd_HHmmss_fffffff'.txt'", System.Globalization.CultureInfo.CurrentCulture);
 			TimeSpan diff = dateA - dateB;
 
 			return Math.Sign(diff.Ticks);
