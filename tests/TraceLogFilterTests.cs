@@ -16,7 +16,7 @@ namespace Torrimex.Navsuite.Logging.Tests
 {
     public class TraceLogFilterTests
     {
-        internal static string CaptureTrace(Action write)
+        private static string CaptureTrace(Action write)
         {
             StringWriter writer = new StringWriter();
             TextWriterTraceListener listener = new TextWriterTraceListener(writer);
