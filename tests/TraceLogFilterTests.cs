@@ -61,16 +61,19 @@ namespace Torrimex.Navsuite.Logging.Tests
             {
                 radar.WriteLine(TraceLevel.Error, "error {0}", 1);
                 radar.WriteLine(TraceLevel.Warning, "warning");
+                radar.WriteLine(TraceLevel.Error, "error");
                 radar.WriteLine(TraceLevel.Info, "info {0}", 1);
                 radar.WriteLine(TraceLevel.Verbose, "verbose");
                 radar.WriteLineIf(true, TraceLevel.Warning, "if {0}", "true");
+                radar.WriteLineIf(true, TraceLevel.Error, "if error {0}", 1);
                 radar.WriteLineIf(false, TraceLevel.Warning, "if false");
                 radar.WriteLineIf(true, TraceLevel.Info, "if info");
+                radar.WriteLineIf(true, TraceLevel.Error, "if error");
                 radar.WriteLineIf(false, TraceLevel.Error, "if {0}", "false");
             });
 
-            Assert.Equal(new[] { "error 1", "warning", "if true" },
-                Regex.Matches(output, @"\| Radar:Warning\r\n(.*)\r").Cast<Match>().Select(m => m.Groups[1].Value).ToArray());
+            Assert.Equal(new[] { "Error:error 1", "Warning:warning", "Error:error", "Warning:if true", "Error:if error 1", "Error:if error" },
+                Regex.Matches(output, @"\| Radar:(\w+\r\n.*)\r").Cast<Match>().Select(m => m.Groups[1].Value.Replace("\r\n", ":")).ToArray());
         }
 
         [Fact]

@@ -107,7 +107,7 @@ namespace Torrimex.Navsuite.Logging
 		{
 			if (TraceSwitch.Level >= level)
 			{
-				FormatAndWriteLine(TraceSwitchToString(TraceSwitch.Level), String.Format(formatString, parameters));
+				FormatAndWriteLine(TraceSwitchToString(level), String.Format(formatString, parameters));
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace Torrimex.Navsuite.Logging
 		{
 			if (TraceSwitch.Level >= level)
 			{
-				FormatAndWriteLine(TraceSwitchToString(TraceSwitch.Level), message);
+				FormatAndWriteLine(TraceSwitchToString(level), message);
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace Torrimex.Navsuite.Logging
 			{
 				if (condition)
 				{
-					FormatAndWriteLine(TraceSwitchToString(TraceSwitch.Level), String.Format(formatString, parameters));
+					FormatAndWriteLine(TraceSwitchToString(level), String.Format(formatString, parameters));
 				}
 			}
 		}
@@ -136,7 +136,7 @@ namespace Torrimex.Navsuite.Logging
 			{
 				if (condition)
 				{
-					FormatAndWriteLine(TraceSwitchToString(TraceSwitch.Level), message);
+					FormatAndWriteLine(TraceSwitchToString(level), message);
 				}
 			}
 		}
