@@ -35,9 +35,9 @@ namespace Torrimex.Navsuite.Logging
 			TraceSwitch = new TraceSwitch(switchName, "");
 
 			//update with more specific tracelevels from registry
-			using (Microsoft.Win32.RegistryKey hkcu = Microsoft.Win32.Registry.LocalMachine)
+			using (Microsoft.Win32.RegistryKey hklm = Microsoft.Win32.Registry.LocalMachine)
 			{
-				using (Microsoft.Win32.RegistryKey key = hkcu.OpenSubKey("SOFTWARE\\torrimex\\NavSuite\\LogSwitchOverrides"))
+				using (Microsoft.Win32.RegistryKey key = hklm.OpenSubKey("SOFTWARE\\torrimex\\NavSuite\\LogSwitchOverrides"))
 				{
 					if (key != null)
 					{
@@ -84,7 +84,7 @@ namespace Torrimex.Navsuite.Logging
 
 		#region New formats
 
-        private string TraceSwitchToString(TraceLevel level)
+        private string TraceLevelToString(TraceLevel level)
         {
             switch (level)
             {
@@ -107,7 +107,7 @@ namespace Torrimex.Navsuite.Logging
 		{
 			if (TraceSwitch.Level >= level)
 			{
-				FormatAndWriteLine(TraceSwitchToString(level), String.Format(formatString, parameters));
+				FormatAndWriteLine(TraceLevelToString(level), String.Format(formatString, parameters));
 			}
 		}
 
@@ -115,7 +115,7 @@ namespace Torrimex.Navsuite.Logging
 		{
 			if (TraceSwitch.Level >= level)
 			{
-				FormatAndWriteLine(TraceSwitchToString(level), message);
+				FormatAndWriteLine(TraceLevelToString(level), message);
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace Torrimex.Navsuite.Logging
 			{
 				if (condition)
 				{
-					FormatAndWriteLine(TraceSwitchToString(level), String.Format(formatString, parameters));
+					FormatAndWriteLine(TraceLevelToString(level), String.Format(formatString, parameters));
 				}
 			}
 		}
@@ -136,7 +136,7 @@ namespace Torrimex.Navsuite.Logging
 			{
 				if (condition)
 				{
-					FormatAndWriteLine(TraceSwitchToString(level), message);
+					FormatAndWriteLine(TraceLevelToString(level), message);
 				}
 			}
 		}
