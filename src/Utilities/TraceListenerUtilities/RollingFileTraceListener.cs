@@ -9,7 +9,7 @@ using Torrimex.Navsuite.Common;
 
 namespace Torrimex.Navsuite.Logging
 {
-	[global::System.Reflection.Obfuscation(Feature = "renaming")]
+	[Obfuscation(Feature = "renaming")]
 	public sealed class RollingFileTraceListener : TraceListener
 	{
 		private RollingFileTraceWriter _RollingFileTraceWriter = null;

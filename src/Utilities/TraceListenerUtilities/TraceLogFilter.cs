@@ -9,8 +9,8 @@ namespace Torrimex.Navsuite.Logging
 {
     public class TraceLogFilter
     {
-        private static string _MachineName = System.Environment.MachineName;
-        private static string _SoftwareVersion = Torrimex.Navsuite.Common.SoftwareVersionHelper.SoftwareVersion;
+        private static string _MachineName = Environment.MachineName;
+        private static string _SoftwareVersion = SoftwareVersionHelper.SoftwareVersion;
         private const string DefaultFormatString = "===========================================================================\r\n= {0} {1} v{2} | {3}:{4}\r\n{5}\r\n\r\n";
 		private const string Unfiltered = "Unfiltered";
 
