@@ -74,9 +74,9 @@ namespace Torrimex.Navsuite.Logging
 			}
 		}
 
-		private string GenerateFileName(string baseFileName)
+		private string GenerateFileName(string basePath)
 		{
-			return String.Format("{0}_{1}.txt", baseFileName, DateTime.Now.ToString("yyyy-MMM-dd_HHmmss_fffffff"));
+			return String.Format("{0}_{1}.txt", basePath, DateTime.Now.ToString("yyyy-MMM-dd_HHmmss_fffffff"));
 		}
 
 		private void RemoveExcessFiles()
@@ -89,16 +89,15 @@ namespace Torrimex.Navsuite.Logging
 				return;
 			}
 
-			Array.Sort(filenames, new Comparison<string>(FileNameComparer));
+			Array.Sort(filenames, FileNameComparer);
 			for (int i = 0; i < numFilesToRemove; i++)
 			{
 				string filename = filenames[i];
 				try
 				{
-					string toBeRemoved = filename;
-					if (File.Exists(toBeRemoved))
+					if (File.Exists(filename))
 					{
-						File.Delete(toBeRemoved);
+						File.Delete(filename);
 					}
 				}
 				catch
