@@ -20,9 +20,9 @@ namespace Torrimex.Navsuite.Logging
         {
             lock (_TraceLogFilters)
             {
-                string[] tracelogFilters = new string[_TraceLogFilters.Count];
-                _TraceLogFilters.Keys.CopyTo(tracelogFilters, 0);
-                return tracelogFilters;
+                string[] traceLogFilterNames = new string[_TraceLogFilters.Count];
+                _TraceLogFilters.Keys.CopyTo(traceLogFilterNames, 0);
+                return traceLogFilterNames;
             }
         }
 
